@@ -240,7 +240,7 @@ public class Player : MonoBehaviour {
 		
 		// If we're not actually playing, return.
 		
-		if(gameController.CurrentState != GameState.Playing) { 
+		if(gameController.CurrentState != GameState.Running) { 
 			// Stops all input, timers and shots once the match has finished.
 			return;
 		}
