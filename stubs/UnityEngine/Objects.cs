@@ -10,7 +10,7 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public string name;
+		public string name { get; set; }
 
 		/// <summary>
 		/// Copies the whole hierarchy of a GameObject with every component's field values; references
