@@ -18,6 +18,7 @@ public static class Program
 	public static void Run(TextReader input, TextWriter output)
 	{
 		Levels.Register();
+		AudioConfig.Load();
 		Engine.Quit = false;
 		Engine.Load(0);
 		string line;

@@ -378,10 +378,8 @@ public class Player : MonoBehaviour {
 		
 		// If we detect a second input (direction) from the analog sticks, update the fire vector accordingly.
 		
-		if(x2Input != 0 && y2Input != 0)
+		if(x2Input != 0 || y2Input != 0)
 		{	
-			// The fire vector changes only when both stick axes are non-zero, so a purely
-			// horizontal or vertical aim keeps the old direction.
 			fireVector = new Vector3(x2Input, y2Input, 0);
 			
 			var newVector = Vector2Extension.Rotate(new Vector2(x2Input, y2Input), 30f);
@@ -697,13 +695,12 @@ public class Player : MonoBehaviour {
 		
 		if(HitPoints <= 0)
 		{
+			// Respawn runs before the event, so the listener sees Stock already lowered.
+			DeathRestart();
+			
 			if(PlayerDeath != null) {
 				PlayerDeath(this);	
 			}
-			
-			// Here the event fires before DeathRestart, so the listener sees Stock not yet
-			// lowered, unlike the bullet path.
-			DeathRestart();			
 		} else {
 		
 			// Last created feedback logic.
@@ -758,16 +755,15 @@ public class Player : MonoBehaviour {
 	
 	private void FinishInvisibility() 
 	{
-		playerFeetSprite.color = playerSprite.color;
-		
 		shieldSprite.color = shieldDefaultColor;
 		
 		shieldSprite.enabled = true;
 		
-		// The hat is always turned back on here, even for a player in the blue colour.
-		Hat.SetActive(true);
+		Hat.SetActive(isDefaultColor);
 		
 		playerSprite.color = isDefaultColor ? Color.white : blueColor;
+		
+		playerFeetSprite.color = playerSprite.color;
 		
 		// Enable the chain to follow the player.
 		

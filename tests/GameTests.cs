@@ -147,9 +147,10 @@ public class GameTests
 		Assert.All(bullets, b => Assert.Equal(("Naff", "Naff", Color.white), (b.SwearLabel.text, b.BulletSprite.spriteName, b.BulletSprite.color)));
 		Assert.All(bullets, b => Assert.Equal(b.rigidbody.velocity.x, b.rigidbody.velocity.y, 4));
 
-		Do("button p1Change", "run 1", "axis p1Fire -1", "run 0.02", "axis p1Fire 0");
+		Do("button p1Change", "run 1", "axis p1Horizontal2 0", "axis p1Fire -1", "run 0.02", "axis p1Fire 0");
 		Bullet blue = InPanel<Bullet>(game).Single();
 		Assert.Equal(("Naff_s", Blue), (blue.BulletSprite.spriteName, blue.BulletSprite.color));
+		Assert.Equal(new Vector3(0, 1.25f, 0), blue.rigidbody.velocity);
 	}
 
 	[Fact]
@@ -206,7 +207,7 @@ public class GameTests
 		Assert.Equal(171 * 0.75f, game.p2Health.transform.localScale.x);
 		Assert.Equal(Color.Lerp(Color.red, Color.green, 0.75f), game.p2Health.color);
 		Assert.Empty(InPanel<Bullet>(game));
-		Do("axis p1Horizontal2 -1", "axis p1Vertical2 -0.01", "axis p1Fire -1", "run 0.02", "axis p1Fire 0", "run 1");
+		Do("axis p1Horizontal2 -1", "axis p1Fire -1", "run 0.02", "axis p1Fire 0", "run 1");
 		Assert.Empty(InPanel<Bullet>(game));
 
 		Shoot(game, p2, 0, BulletType.Berk, false);
@@ -317,10 +318,29 @@ public class GameTests
 	}
 
 	[Fact]
+	public void ALaserKillHidesAStockIconAsABulletKillDoes()
+	{
+		var game = Match();
+		Player p1 = game.player1;
+		Shoot(game, p1, 1, BulletType.Berk, false);
+		Do("run 2.1");
+		Shoot(game, p1, 1, BulletType.bitch, false);
+		Assert.Equal((2, 1), (p1.Stock, p1.HitPoints));
+		p1.transform.position = new Vector3(-0.7f, 0, 0);
+		p1.rigidbody.velocity = new Vector3();
+		Do("run 1.1");
+		PickUp(game, game.player2, PowerupTypeName.Laser);
+		Do("run 0.2");
+		Assert.Equal(1, p1.Stock);
+		Assert.False(game.p1Stock2.activeSelf);
+	}
+
+	[Fact]
 	public void InvisibilityHidesThePlayerForTenSeconds()
 	{
 		var game = Match();
 		Player p1 = game.player1;
+		Do("button p1Change");
 		ParticleSystem[] chain = Engine.Roots.Select(o => o.particleSystem).Where(p => p != null).ToArray();
 		PickUp(game, p1, PowerupTypeName.Invisibility);
 		Assert.Equal(new Color(0, 0, 0, 0), p1.playerSprite.color);
@@ -329,8 +349,8 @@ public class GameTests
 		Do("run 9.9");
 		Assert.False(p1.shieldSprite.enabled);
 		Do("run 0.2");
-		Assert.Equal(Color.white, p1.playerSprite.color);
-		Assert.True(p1.shieldSprite.enabled && p1.Hat.activeSelf);
+		Assert.Equal((Blue, Blue, false), (p1.playerSprite.color, p1.playerFeetSprite.color, p1.Hat.activeSelf));
+		Assert.True(p1.shieldSprite.enabled);
 		Assert.All(chain, p => Assert.True(p.enableEmission));
 	}
 
@@ -373,6 +393,16 @@ public class GameTests
 		Assert.Equal((0.75f, 0.75f), (AudioConfig.EffectsVolume, music.volume));
 		Do("key LeftArrow", "key LeftArrow", "key LeftArrow", "key LeftArrow", "key RightArrow");
 		Assert.Equal((0.25f, 0.25f), (AudioConfig.EffectsVolume, music.volume));
+	}
+
+	[Fact]
+	public void TheVolumeSetWithTheArrowsOutlivesTheStart()
+	{
+		Program.Run(new StringReader("key LeftArrow\n"), output);
+		AudioConfig.EffectsVolume = 1;
+		Program.Run(new StringReader("run 0.1\n"), output);
+		Assert.Equal(0.75f, AudioConfig.EffectsVolume);
+		Assert.Equal(("Intro", 0.75f), Engine.Sounds.Last());
 	}
 
 	[Fact]
