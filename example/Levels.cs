@@ -57,7 +57,10 @@ public static class Levels
 		controller.MusicSource = music.AddComponent<AudioSource>();
 		controller.MusicTrack = new AudioClip("Intro", 4);
 		controller.LoopTrack = new AudioClip("Loop", 30);
-		music.AddComponent<VolumeChanger>();
+
+		var volume = Make("Volume");
+		volume.AddComponent<AudioSource>();
+		volume.AddComponent<VolumeChanger>();
 
 		Make("Screenshots").AddComponent<ScreenshotListener>();
 	}

@@ -20,7 +20,7 @@ public class MusicController : MonoBehaviour
 		
 		MusicSource.loop = !useLooping;
 		
-		MusicSource.volume = AudioConfig.EffectsVolume;
+		MusicSource.volume = AudioConfig.MusicVolume;
 		
 		MusicSource.clip = MusicTrack;
 		

@@ -330,13 +330,14 @@ public class Player : MonoBehaviour {
 		if(CurrentWeapon > 0) {
 			
 			// Each weapon level lasts until downgradeTime expires, then the weapon drops one
-			// level; downgradeTime is not refilled, so further levels drop on the following
-			// frames.
+			// level and downgradeTime is refilled for the next one.
 			downgradeTime -= Time.deltaTime;
 			
 			if(downgradeTime <= 0) {
 				
 				CurrentWeapon--;
+				
+				downgradeTime = 20.0f;
 				
 				PrintHUD ();
 				

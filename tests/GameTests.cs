@@ -19,7 +19,7 @@ public class GameTests
 	public GameTests()
 	{
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-		AudioConfig.EffectsVolume = 1;
+		AudioConfig.EffectsVolume = AudioConfig.MusicVolume = 1;
 		foreach (string player in new[] { "p1", "p2" })
 		{
 			foreach (string axis in new[] { "Horizontal", "Vertical", "Horizontal2", "Vertical2", "Fire", "Shield" }) Input.SetAxis(player + axis, 0);
@@ -363,6 +363,13 @@ public class GameTests
 		Assert.Equal(1, p1.CurrentWeapon);
 		Do("axis p1Fire -1", "run 0.02", "axis p1Fire 0", "run 0.02");
 		Assert.Equal("Ass", InPanel<Bullet>(game).Single().SwearLabel.text);
+		PickUp(game, p1, PowerupTypeName.Upgrade);
+		p1.collider.enabled = false;
+		Do("run 19.9");
+		Assert.Equal(2, p1.CurrentWeapon);
+		Do("run 1.2");
+		Assert.Equal(1, p1.CurrentWeapon);
+		p1.collider.enabled = true;
 		p1.CurrentWeapon = 3;
 		PickUp(game, p1, PowerupTypeName.Upgrade);
 		Assert.Equal(3, p1.CurrentWeapon);
@@ -387,22 +394,23 @@ public class GameTests
 		Assert.Equal(new[] { ("Intro", 1f) }, Engine.Sounds);
 		Do("run 0.2");
 		Assert.Equal(("Loop", 1f), Engine.Sounds.Last());
-		AudioSource music = Engine.Roots.Single(o => o.name == "Music").GetComponent<MusicController>().MusicSource;
-		Assert.True(music.loop);
+		Assert.True(Engine.Roots.Single(o => o.name == "Music").GetComponent<MusicController>().MusicSource.loop);
+		AudioSource changer = Engine.Roots.Single(o => o.GetComponent<VolumeChanger>() != null).GetComponent<AudioSource>();
 		Do("key LeftArrow");
-		Assert.Equal((0.75f, 0.75f), (AudioConfig.EffectsVolume, music.volume));
+		Assert.Equal((0.75f, 0.75f), (AudioConfig.EffectsVolume, changer.volume));
 		Do("key LeftArrow", "key LeftArrow", "key LeftArrow", "key LeftArrow", "key RightArrow");
-		Assert.Equal((0.25f, 0.25f), (AudioConfig.EffectsVolume, music.volume));
+		Assert.Equal((0.25f, 0.25f), (AudioConfig.EffectsVolume, changer.volume));
 	}
 
 	[Fact]
 	public void TheVolumeSetWithTheArrowsOutlivesTheStart()
 	{
 		Program.Run(new StringReader("key LeftArrow\n"), output);
-		AudioConfig.EffectsVolume = 1;
+		PlayerPrefs.SetFloat("MusicVolume", 0.5f);
+		AudioConfig.EffectsVolume = AudioConfig.MusicVolume = 1;
 		Program.Run(new StringReader("run 0.1\n"), output);
 		Assert.Equal(0.75f, AudioConfig.EffectsVolume);
-		Assert.Equal(("Intro", 0.75f), Engine.Sounds.Last());
+		Assert.Equal(("Intro", 0.5f), Engine.Sounds.Last());
 	}
 
 	[Fact]
