@@ -145,7 +145,7 @@ public class Player : MonoBehaviour {
 	public GameObject ParticleChain;
 	
 	/// <summary>
-	/// Holds chainCount entries; the array is created with size 6, so chainCount must not exceed 6.
+	/// Holds chainCount entries.
 	/// </summary>
 	private GameObject[] chainInstances;
 	
@@ -214,7 +214,7 @@ public class Player : MonoBehaviour {
 		
 		// Instantiate the amount of particle systems for the chain, and position them accordingly.
 		
-		chainInstances = new GameObject[6];
+		chainInstances = new GameObject[chainCount];
 		
 		for(int c = 0; c < chainCount; c++) {
 			
@@ -222,9 +222,7 @@ public class Player : MonoBehaviour {
 			// the player.
 			var t = Mathf.InverseLerp(0, chainCount, c);
 			
-			GameObject tempChain = (GameObject)Instantiate(ParticleChain, Vector3.Lerp(BlackHole.transform.position, transform.position, t), Quaternion.identity);
-			
-			chainInstances[c] = tempChain;
+			chainInstances[c] = (GameObject)Instantiate(ParticleChain, Vector3.Lerp(BlackHole.transform.position, transform.position, t), Quaternion.identity);
 			
 		}
 		
