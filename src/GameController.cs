@@ -78,7 +78,7 @@ public class GameController : MonoBehaviour {
 			{
 				// Whole seconds from 18 to 25; the int overload of Random.Range excludes the upper
 				// bound, so 26 never comes up.
-				spawnTimer = (int)Random.Range(18,26);			
+				spawnTimer = Random.Range(18,26);			
 				// Each side spawns after its own delay of 0.45 to 1.65 seconds, so the two pickups
 				// rarely appear in the same frame.
 				Invoke("SpawnP1Powerup", Random.Range(0.45f, 1.65f));

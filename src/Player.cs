@@ -367,13 +367,13 @@ public class Player : MonoBehaviour {
 		
 		// input assignments
 		
-		xInput = PlayerID == 0 ? xInput = Input.GetAxis("p1Horizontal") : xInput = Input.GetAxis("p2Horizontal");
+		xInput = PlayerID == 0 ? Input.GetAxis("p1Horizontal") : Input.GetAxis("p2Horizontal");
 		
 		// Input is read after the walk animation step, so that step uses the previous frame's
 		// values.
-		yInput = PlayerID == 0 ? yInput = Input.GetAxis("p1Vertical") : yInput = Input.GetAxis("p2Vertical");
-		x2Input = PlayerID == 0 ? x2Input = Input.GetAxis("p1Horizontal2") : x2Input = Input.GetAxis("p2Horizontal2");
-		y2Input = PlayerID == 0 ? y2Input = Input.GetAxis("p1Vertical2") : y2Input = Input.GetAxis("p2Vertical2");
+		yInput = PlayerID == 0 ? Input.GetAxis("p1Vertical") : Input.GetAxis("p2Vertical");
+		x2Input = PlayerID == 0 ? Input.GetAxis("p1Horizontal2") : Input.GetAxis("p2Horizontal2");
+		y2Input = PlayerID == 0 ? Input.GetAxis("p1Vertical2") : Input.GetAxis("p2Vertical2");
 		
 		// If we detect a second input (direction) from the analog sticks, update the fire vector accordingly.
 		
@@ -809,7 +809,7 @@ public class Player : MonoBehaviour {
 		#region Progress Bars Method
 		// 4 HP gives 1, so with 2 HP the bar is 85.5 of 171 units wide, halfway between red and
 		// green.
-		var health = Mathf.InverseLerp(0, 4, (float)HitPoints);
+		var health = Mathf.InverseLerp(0, 4, HitPoints);
 		
 		Color healthColor = Color.Lerp(Color.red, Color.green, health);
 		
